@@ -93,7 +93,7 @@ namespace Template1
             String[] obj = new string[7];
             try
             {
-                new clsDB().ADO().SelectData(this.msql+ " Where emp.EmployeeID = " + this.listView1.SelectedItems[0].Text, obj);
+                new clsDB().ADO().SelectData(this.msql+ " Where emptra.Id = " + this.listView1.SelectedItems[0].SubItems[6].Text, obj);
                 Template1.frmManageEmployeeTransaction.showAs_Update(
                  new MsgHandler(this.RefreshData), obj);
             }
@@ -108,7 +108,7 @@ namespace Template1
             String[] obj = new string[7];
             try
             {
-                new clsDB().ADO().SelectData(this.msql + " Where emp.EmployeeID = " + this.listView1.SelectedItems[0].Text, obj);
+                new clsDB().ADO().SelectData(this.msql + " Where emptra.Id = " + this.listView1.SelectedItems[0].SubItems[6].Text, obj);
                 Template1.frmManageEmployeeTransaction.showAs_View(
                  new MsgHandler(this.RefreshData), obj);
             }
@@ -130,7 +130,7 @@ namespace Template1
                 if (res == DialogResult.Yes)
                 {
                     new clsDB().ADO().ExecuteSql(
-                        "Delete from tblEmployeeTransaction Where Id = " + this.listView1.SelectedItems[0].Text);
+                        "Delete from tblEmployeeTransaction Where Id = " + this.listView1.SelectedItems[0].SubItems[6].Text);
                     this.RefreshData(" ");
                 }
             }

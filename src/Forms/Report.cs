@@ -1,4 +1,3 @@
-using Template1.Reports;
 using System.Data;
 using System.Data.SqlClient;
 using Microsoft.Reporting.WinForms;
