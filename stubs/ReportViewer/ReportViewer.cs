@@ -70,7 +70,7 @@ namespace Microsoft.Reporting.WinForms
                 ReportDataSource source = LocalReport.DataSources.FirstOrDefault(d => d.Name == name);
                 Controls.Add(new Label { AutoSize = true, Text = source == null ? "No data source for dataset " + name : name });
                 if (source != null)
-                    Controls.Add(new DataGridView { DataSource = source.Value, ReadOnly = true, Width = 900, Height = 120 });
+                    Controls.Add(new DataGridView { DataSource = source.Value, ReadOnly = true, AllowUserToAddRows = false, Width = 900, Height = 60 });
             }
         }
     }
