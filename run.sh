@@ -3,7 +3,7 @@
 # start: starts the SQL Server stand-in (database in data/) and the program
 set -e
 cd "$(dirname "$0")"
-command -v mono >/dev/null && command -v xvfb-run >/dev/null || { apt-get update && apt-get install -y mono-complete xvfb xauth; }
+command -v mono >/dev/null && command -v xvfb-run >/dev/null || { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb xauth; }
 dotnet build tests -c Release -v q -nologo
 if [ "$1" = test ]; then data=$(mktemp -d); else data=data; fi
 python3 stubs/sqlserver.py "$data" & server=$!
