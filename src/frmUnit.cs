@@ -37,7 +37,8 @@ namespace Template1
 			{
 				this.updateData();
 			}
-			this.Close();
+			if (this.isClosing)
+				this.Close();
 		}
 
 		private void updateData()
@@ -82,7 +83,8 @@ namespace Template1
 				{
 					this.txtUnit.Clear();
 				}
-				this.isClosing = true;
+				else
+					this.isClosing = true;
 
 			}
 		}

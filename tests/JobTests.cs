@@ -92,12 +92,18 @@ namespace Template1.Tests
         }
 
         [Fact]
-        public void Units_AddTwo_UpdateOne_ViewIsReadOnly()
+        public void Units_AddTwoInOneForm_UpdateOne_ViewIsReadOnly()
         {
             var list = new frmUnitDetails();
             list.Show();
-            foreach (string name in new[] { "Box", "Kg" })
-                Modal(() => list.DbAction("add"), f => { Find<TextBox>(f, "txtUnit").Text = name; Click(f, "btnSave"); });
+            Modal(() => list.DbAction("add"), f =>
+            {
+                foreach (string name in new[] { "Box", "Kg" })
+                {
+                    Find<TextBox>(f, "txtUnit").Text = name;
+                    Click(f, "btnSave");
+                }
+            }, m => m.DialogResult = DialogResult.Yes);
             Select(list, 1, "Box");
             Modal(() => list.DbAction("update"), f => { Find<TextBox>(f, "txtUnit").Text = "Carton"; Click(f, "btnSave"); });
             Assert.Equal(new object[] { "Nos", "Carton", "Kg" }, Column("select UnitName from UnitMaster order by ID"));
