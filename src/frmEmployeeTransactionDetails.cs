@@ -97,9 +97,13 @@ namespace Template1
                 Template1.frmManageEmployeeTransaction.showAs_Update(
                  new MsgHandler(this.RefreshData), obj);
             }
-            catch (Exception)
+            catch (ArgumentOutOfRangeException)
             {
                 MessageBox.Show("No Record Selected!", "Select", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error : " + ex);
             }
         }
 
@@ -112,9 +116,13 @@ namespace Template1
                 Template1.frmManageEmployeeTransaction.showAs_View(
                  new MsgHandler(this.RefreshData), obj);
             }
-            catch (Exception)
+            catch (ArgumentOutOfRangeException)
             {
                 MessageBox.Show("No Record Selected!", "Select", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error : " + ex);
             }
         }
 
