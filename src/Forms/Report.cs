@@ -30,10 +30,9 @@ namespace Template1.Forms
         {
             DataTable dt = new DataTable();
             string sSQL = "select * from orders";
-            clsDB objCls = new clsDB();
             // A data source is added only when the query succeeds and returns rows. Otherwise the
             // subreport gets no DataSet6.
-            if (objCls.ADO().GetData(sSQL, ref dt))
+            if (new clsDB().ADO().GetData(sSQL, ref dt))
             {
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -46,8 +45,7 @@ namespace Template1.Forms
             DataTable dt = new DataTable();
             e.DataSources.Clear();
             string sSQL = "select * from ProductMaster";
-            clsDB objCls = new clsDB();
-            if (objCls.ADO().GetData(sSQL, ref dt))
+            if (new clsDB().ADO().GetData(sSQL, ref dt))
             {
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -75,10 +73,9 @@ namespace Template1.Forms
 
 
             DataTable dt = new DataTable();
-            clsDB objCls = new clsDB();
             // The GetData result is not checked, so a failed or empty query leaves dt empty and
             // the report prints no header.
-            objCls.ADO().GetData(sSQL, ref dt);
+            new clsDB().ADO().GetData(sSQL, ref dt);
 
             sSQL = "Select O.purchaseid,P.ProductID,P.ProductName,U.UnitName,O.Unit as UnitID,Quantity as Quantity,salesprice as saleprice "+
                 ",Gross,Discount,NetAmount from PurchaseDetails O " +
@@ -87,14 +84,12 @@ namespace Template1.Forms
                 " inner join UnitMaster U on U.ID=O.Unit where purchaseid=" + pid + "";
 
             DataTable dt1 = new DataTable();
-            clsDB objCls1 = new clsDB();
-            objCls1.ADO().GetData(sSQL, ref dt1);
+            new clsDB().ADO().GetData(sSQL, ref dt1);
 
             DataTable dt2 = new DataTable();
-            clsDB objCls2 = new clsDB();
             // This depends on frmLogin.UserID having been set by the login form before this report
             // opens.
-            objCls2.ADO().GetData("select * from User_tbl where id=" + frmLogin.UserID + "", ref dt2);
+            new clsDB().ADO().GetData("select * from User_tbl where id=" + frmLogin.UserID + "", ref dt2);
 
             reportViewer1.ProcessingMode = ProcessingMode.Local;
             reportViewer1.LocalReport.ReportEmbeddedResource = "Template1.Reports.Report1.rdlc";

@@ -30,8 +30,7 @@ namespace Template1.Forms
         {
             DataTable dt1 = new DataTable();
             string Q1 = "select * from orders";
-            clsDB DB = new clsDB();
-            if (DB.ADO().GetData(Q1, ref dt1))
+            if (new clsDB().ADO().GetData(Q1, ref dt1))
             {
                 // If no rows come back, no source named DataSet6 is added for the subreport.
                 if (dt1 != null && dt1.Rows.Count > 0)
@@ -46,8 +45,7 @@ namespace Template1.Forms
             // Unlike SetSubDataSource, this clears the subreport's sources before adding its own.
             e.DataSources.Clear();
             string Q1 = "select * from ProductMaster";
-            clsDB DB = new clsDB();
-            if (DB.ADO().GetData(Q1, ref dt1))
+            if (new clsDB().ADO().GetData(Q1, ref dt1))
             {
                 if (dt1 != null && dt1.Rows.Count > 0)
                 {
@@ -74,17 +72,14 @@ namespace Template1.Forms
                        + " where ORDERid=" + pid + "";
 
             DataTable dt = new DataTable();
-            clsDB DB = new clsDB();
-            DB.ADO().GetData(Q1, ref dt);
+            new clsDB().ADO().GetData(Q1, ref dt);
             Q1 = "Select O.orderid,P.ProductID,P.ProductName,U.UnitName,O.Unit as UnitID,Quantity as Quantity,salesprice as saleprice ,Gross,Discount,NetAmount from [Order Details] O inner join ProductMaster P on P.ProductID=O.ProductID ";
             Q1 += " inner join UnitMaster U on U.ID=O.Unit where orderid=" + pid + "";
             DataTable dt1 = new DataTable();
-            DB = new clsDB();
-            DB.ADO().GetData(Q1, ref dt1);
+            new clsDB().ADO().GetData(Q1, ref dt1);
             DataTable dt2 = new DataTable();
-            DB = new clsDB();
             // Loads the row for the user who logged in, so the slip can show their details.
-            DB.ADO().GetData("select * from User_tbl where id=" + frmLogin.UserID + "", ref dt2);
+            new clsDB().ADO().GetData("select * from User_tbl where id=" + frmLogin.UserID + "", ref dt2);
             reportViewer1.ProcessingMode = ProcessingMode.Local;
             reportViewer1.LocalReport.ReportEmbeddedResource = "Template1.Reports.SalesReport1.rdlc";
             // Clearing first means calling this again does not leave duplicate sources with the
