@@ -10,9 +10,9 @@ using Xunit;
 
 namespace Template1.Tests
 {
-    public class JobTests
+    public class Template1Tests
     {
-        static JobTests()
+        static Template1Tests()
         {
             Program.InDevelopment = true;
         }
